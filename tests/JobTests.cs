@@ -109,7 +109,7 @@ public class JobTests
 		Assert.Equal ("799 19.85 978.24 heading 180 kinematic False body RGBA(1, 1, 1, 1)", All (output, "car: ")[0]);
 		Assert.False (RCC_Settings.Instance.useAccelerometerForSteering);
 		Assert.True (RCC_Settings.Instance.useSteeringWheelForSteering);
-		Assert.Contains ("ad: HideAdmobLargeBannerAtBottomRight", output);
+		Assert.Equal (2, Count (output, "ad: HideAdmobLargeBannerAtBottomRight"));		// the car screen, then the level
 	}
 
 	[Fact]
