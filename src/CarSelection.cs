@@ -119,7 +119,7 @@ public class CarSelection : MonoBehaviour
 			{
 				lock2.SetActive(false);			// The car is unlocked if the player has made the purchase.
 				select.SetActive(true);
-				purchase.SetActive(true);
+				purchase.SetActive(false);
 				prizetext.text="prize: 500";
 				prize.SetActive(true);
 
@@ -148,12 +148,12 @@ public class CarSelection : MonoBehaviour
 			// We can only move left.
 			right.SetActive (false);
 			left.SetActive (true);
-			lock3.SetActive(false);
+			lock2.SetActive(false);
 			purchase.SetActive(true);
 
 			if (PlayerPrefs.GetInt("c3") == 1)
 			{
-				lock2.SetActive(false);			// Car is unlocked if the player makes the purchase.
+				lock3.SetActive(false);			// Car is unlocked if the player makes the purchase.
 				select.SetActive(true);
 				purchase.SetActive(false);
 				prizetext.text="prize: 1000";
@@ -162,7 +162,7 @@ public class CarSelection : MonoBehaviour
 			}
 			else
 			{
-				lock2.SetActive(true);			// Car is still locked if the player has not made the purchase.
+				lock3.SetActive(true);			// Car is still locked if the player has not made the purchase.
 				select.SetActive(false);
 				select.SetActive(false);
 				prizetext.text="prize:1000";

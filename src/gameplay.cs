@@ -345,9 +345,10 @@ public class gameplay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This returns to the menu and clears the chosen level number.
+	/// This returns to the menu at normal speed and clears the chosen level number.
 	/// </summary>
 	public void home(){
+		Time.timeScale = 1;
 		Application.LoadLevel("Main Menue");
 		Level_Selection.lvlno=0;
 		Level_Selection.lvlno=0;

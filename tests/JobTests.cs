@@ -175,9 +175,9 @@ public class JobTests
 	[Fact]
 	public void J11_RestartNextAndHomeLeaveTheLevel ()
 	{
-		string output = Play ("go", "level 1", "paused", "restart", "show", "Next", "show", "load gameplay", "home", "show");
+		string output = Play ("go", "level 1", "paused", "restart", "show", "Next", "show", "load gameplay", "paused", "home", "show");
 		Assert.Equal (new[] { "gameplay", "CarSelection", "Main Menue" }, All (output, "scene: "));
-		Assert.Equal ("1", All (output, "time: ")[0]);
+		Assert.Equal (new[] { "1", "1", "1" }, All (output, "time: "));		// home leaves the pause at normal speed too
 		Shows (All (output, "active: ")[0], "rcc_canvas", "pause");
 		Assert.Equal (0, Level_Selection.lvlno);
 	}
