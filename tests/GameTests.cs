@@ -1,4 +1,4 @@
-// One short test a job of ../shared/jobs.md (J1-J12), then the rules that they rest on, each played
+// One short test for each thing the game does, then the rules that they rest on, each played
 // from the car screen on through the example's own scenes and typed lines. The scripts share
 // static state, so the tests of this one class run one at a time, each from a cleared state.
 using System;
@@ -8,11 +8,11 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
 	static readonly string[] WinLevel1 = { "go", "level 1", "enter parking1", "enter parking2", "enter parking3", "enter parking4", "frames 130" };
 
-	public JobTests ()
+	public GameTests ()
 	{
 		PlayerPrefs.DeleteAll ();
 		Level_Selection.lvlno = 0;
@@ -46,7 +46,7 @@ public class JobTests
 	static int Count (string output, string text) { return Regex.Matches (output, Regex.Escape (text)).Count; }
 
 	[Fact]
-	public void J1_RightAndLeftBrowseTheCars ()
+	public void RightAndLeftBrowseTheCars ()
 	{
 		PlayerPrefs.SetInt ("TotalCash", 300);
 		string output = Play ("Right", "Right", "Left", "show");
@@ -56,7 +56,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_BuycarPaysOnceForACar ()
+	public void BuycarPaysOnceForACar ()
 	{
 		PlayerPrefs.SetInt ("TotalCash", 1200);
 		string output = Play ("Right", "Buycar", "Buycar", "show");
@@ -74,7 +74,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_GoAndBackLeaveTheCarScreen ()
+	public void GoAndBackLeaveTheCarScreen ()
 	{
 		string output = Play ("go", "show", "load CarSelection", "back", "show");
 		Assert.Equal (new[] { "Level Selection", "Main Menue" }, All (output, "scene: "));
@@ -82,7 +82,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_ALevelOpensOnceThePreviousIsComplete ()
+	public void ALevelOpensOnceThePreviousIsComplete ()
 	{
 		PlayerPrefs.SetInt ("lvl", 1);
 		string output = Play ("go", "level 3", "show", "level 2", "show");
@@ -99,7 +99,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_TheChosenCarStartsTheLevel ()
+	public void TheChosenCarStartsTheLevel ()
 	{
 		PlayerPrefs.SetInt ("lvl2", 1);
 		RCC_Settings.Instance.useAccelerometerForSteering = true;
@@ -113,7 +113,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_ParkingInAllFourSpotsWinsOnce ()
+	public void ParkingInAllFourSpotsWinsOnce ()
 	{
 		PlayerPrefs.SetInt ("TotalCash", 500);
 		string output = Play (WinLevel1.Concat (new[] { "frames 20", "show" }).ToArray ());
@@ -132,7 +132,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_ACrashFailsTheLevelButAnUntaggedHitDoesNot ()
+	public void ACrashFailsTheLevelButAnUntaggedHitDoesNot ()
 	{
 		string output = Play ("go", "level 1", "hit tree", "show", "hit traffic", "frames 3", "show");
 		string[] cars = All (output, "car: "), active = All (output, "active: ");
@@ -144,7 +144,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_ACheckpointCountsOnceAndHides ()
+	public void ACheckpointCountsOnceAndHides ()
 	{
 		string output = Play ("go", "level 1", "enter checkpoint1", "enter checkpoint1", "show");
 		Assert.Equal (1, LevelsCheckPoints.counter);
@@ -152,7 +152,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_CamerachangeCyclesTheCameras ()
+	public void CamerachangeCyclesTheCameras ()
 	{
 		string output = Play ("go", "level 1", "camerachange", "show", "camerachange", "show", "camerachange", "show");
 		string[] active = All (output, "active: ");
@@ -162,7 +162,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_PausedAndResumed ()
+	public void PausedAndResumed ()
 	{
 		string output = Play ("go", "level 1", "paused", "show", "resumed", "show");
 		string[] active = All (output, "active: ");
@@ -173,7 +173,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_RestartNextAndHomeLeaveTheLevel ()
+	public void RestartNextAndHomeLeaveTheLevel ()
 	{
 		string output = Play ("go", "level 1", "paused", "restart", "show", "Next", "show", "load gameplay", "paused", "home", "show");
 		Assert.Equal (new[] { "gameplay", "CarSelection", "Main Menue" }, All (output, "scene: "));
@@ -183,7 +183,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_RateOpensTheStorePage ()
+	public void RateOpensTheStorePage ()
 	{
 		Assert.Contains ("open: https://play.google.com/store/apps/details?id=", Play ("go", "level 1", "rate"));
 	}
