@@ -128,7 +128,6 @@ public class CarSelection : MonoBehaviour
 			{
 				lock2.SetActive(true);			 // Car is still locked if the player has not made the purchase.
 				select.SetActive(false);
-				select.SetActive(false);
 				prizetext.text="prize:500";
 				prize.SetActive(false);
 
@@ -163,7 +162,6 @@ public class CarSelection : MonoBehaviour
 			else
 			{
 				lock3.SetActive(true);			// Car is still locked if the player has not made the purchase.
-				select.SetActive(false);
 				select.SetActive(false);
 				prizetext.text="prize:1000";
 				prize.SetActive(false);

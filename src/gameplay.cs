@@ -351,7 +351,6 @@ public class gameplay : MonoBehaviour {
 		Time.timeScale = 1;
 		Application.LoadLevel("Main Menue");
 		Level_Selection.lvlno=0;
-		Level_Selection.lvlno=0;
 	}
 	/// <summary>
 	/// Time scale is reset before reloading, since it carries over into the reloaded scene.
